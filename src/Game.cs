@@ -360,7 +360,7 @@ public class Game : MonoBehaviour {
             else
             {
                 // Puts bought letters back on their slots. Each one uses the first tile carrying
-                // that letter.
+                // that letter that is not placed yet.
                 string str = PlayerPrefs.GetString(answer);
                 for (int i = 0; i < str.Length; i++)
                 {
@@ -369,7 +369,7 @@ public class Game : MonoBehaviour {
                         for (int j = 1; j <= MAINLETTERS; j++)
                         {
                             Button bt = GameObject.Find("Button" + Convert.ToString(j)).GetComponent<Button>();
-                            if (bt.GetComponentInChildren<Text>().text == Convert.ToString(answer[i]))
+                            if (bt.GetComponentInChildren<Text>().text == Convert.ToString(answer[i]) && PlayerPrefs.GetInt(bt.name) == 0)
                             {
                                 GameObject pan = GameObject.Find("Panel" + Convert.ToString(i + 1));
                                 bt.transform.position = new Vector2(pan.transform.position.x, pan.transform.position.y);

@@ -253,6 +253,8 @@ public class GameTests : IDisposable
     {
         Scenes.Level("Nature", 1);
         Type("tre");
+        // A wrong tile on the last slot goes home for the bought letter.
+        Player.Run("tap " + Regex.Match(Player.Screen(), @"tile (\d+): [^e] home").Groups[1].Value);
         Player.Run("letter");
         Player.Run("yes");
         Assert.Equal("0001", PlayerPrefs.GetString("tree"));
