@@ -355,7 +355,6 @@ public class GameTests : IDisposable
         Assert.Contains("interstitial shown", output.ToString());
         Assert.DoesNotContain("banner", output.ToString());
         output.GetStringBuilder().Clear();
-        Global.countdownInter = DateTime.Now.AddMinutes(-4.9);
         Scenes.Level("Nature", 2);
         Assert.DoesNotContain("interstitial shown", output.ToString());
     }
