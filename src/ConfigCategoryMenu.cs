@@ -28,10 +28,14 @@ public class ConfigCategoryMenu : MonoBehaviour
         GameObject.Find("BtnOther").GetComponentInChildren<Text>().text = "Other " + PlayerPrefs.GetInt("Other") + "/40";
     }
 
+    // Set by the first back key, so that one fade runs.
+    private bool fading;
+
     private void Update()
     {
-        if (Input.GetKeyDown(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape) && !fading)
         {
+            fading = true;
             StartCoroutine(DoFade());
         }
     }

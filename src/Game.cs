@@ -26,6 +26,11 @@ public class Game : MonoBehaviour {
         string strOpenLet = string.Empty;
          bool ShowDialog;
         bool  LetterOrWord;
+        // The dialogs' backgrounds, made once in Start as OnGUI draws the dialogs every frame.
+        Texture2D texBox;
+        Texture2D texButton;
+        // Set by the first back key, so that one fade runs.
+        bool fading;
 
     /// <summary>
     /// Awards coins for a solved level and saves progress. Fewer coins the more extra photos were
@@ -219,7 +224,7 @@ public class Game : MonoBehaviour {
         int index;
         for (int i = 1; i <= coutLetter; i++)
         {
-            index = rnd.Next(0, alphabet.Length - 1);
+            index = rnd.Next(0, alphabet.Length);
             mixString += alphabet[index];
         }
 
@@ -243,6 +248,8 @@ public class Game : MonoBehaviour {
 
         // Use this for initialization
         void Start () {
+        texBox = MakeTex(2, 2, new Color(241f, 255f, 0f, 0.9f));
+        texButton = MakeTex(2, 2, new Color(0f, 0f, 0f, 0.8f));
         if (Global.W <= 320)
         {
 
@@ -421,8 +428,9 @@ public class Game : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        if (Input.GetKeyDown(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape) && !fading)
         {
+            fading = true;
             StartCoroutine(DoFade());
         }
     }
@@ -654,12 +662,12 @@ public class Game : MonoBehaviour {
     {
 
         GUIStyle styleBox = new GUIStyle(GUI.skin.box);
-        styleBox.normal.background = MakeTex(2, 2, new Color(241f, 255f, 0f,0.9f));
+        styleBox.normal.background = texBox;
 
         GUIStyle styleButton = new GUIStyle(GUI.skin.button);
         styleButton.fontSize = (int)Math.Round((double)Global.W /20d,0);
         styleButton.normal.textColor = Color.white;
-        styleButton.normal.background = MakeTex(2, 2, new Color(0f, 0f, 0f, 0.8f));
+        styleButton.normal.background = texButton;
         styleButton.alignment = TextAnchor.MiddleCenter;
 
         GUIStyle styleLabel = new GUIStyle();
@@ -707,12 +715,12 @@ public class Game : MonoBehaviour {
     /// </summary>
     public void ShowDialogOpenWord(){
         GUIStyle styleBox = new GUIStyle(GUI.skin.box);
-        styleBox.normal.background = MakeTex(2, 2, new Color(241f,255f,0f,0.9f));
+        styleBox.normal.background = texBox;
 
         GUIStyle styleButton = new GUIStyle(GUI.skin.button);
         styleButton.fontSize = (int)Math.Round((double)Global.W /20d,0);;
         styleButton.normal.textColor = Color.white;
-        styleButton.normal.background = MakeTex(2, 2, new Color(0f, 0f, 0f, 0.8f));
+        styleButton.normal.background = texButton;
         styleButton.alignment = TextAnchor.MiddleCenter;
 
         GUIStyle styleLabel = new GUIStyle();
@@ -931,11 +939,11 @@ public class Game : MonoBehaviour {
     }
     /// <summary>
     /// Buys one random unrevealed, not-yet-correct letter for 10 coins. It draws random positions
-    /// until one passes the checks.
+    /// until one passes the checks; with every letter already bought it buys nothing.
     /// </summary>
     public void OpenLetter()
     {
-        if (PlayerPrefs.GetInt("Score") >= 10)
+        if (PlayerPrefs.GetInt("Score") >= 10 && PlayerPrefs.GetString(answer).Contains("0"))
         {
             bool flag = true;
             // This local count shadows the field. Both equal the answer length.

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -246,6 +247,17 @@ public class GameTests : IDisposable
         Assert.Empty(Host.Drawn);
         Assert.False(Game.modalPanel.activeSelf);
         Assert.Equal(90, PlayerPrefs.GetInt("Score"));
+
+        // Once every letter is bought, buying one more on the level takes nothing and returns.
+        for (int i = 0; i < 3; i++)
+        {
+            Player.Run("letter");
+            Player.Run("yes");
+        }
+        Assert.Equal("1111", PlayerPrefs.GetString("tree"));
+        Scenes.Level("Nature", 1);
+        Assert.True(Task.Run(() => { Player.Run("letter"); Player.Run("yes"); }).Wait(5000));
+        Assert.Equal(60 + 10, PlayerPrefs.GetInt("Score"));
     }
 
     [Fact]
