@@ -78,9 +78,9 @@ public class Game : MonoBehaviour {
                 }
                         // Adds up the solved counts of every category. The rate prompt appears
                         // each time this total reaches a multiple of 10, until "Rate" is set to 0.
-                        int score1 = PlayerPrefs.GetInt ("Nature") + PlayerPrefs.GetInt ("Emotions") + PlayerPrefs.GetInt ("Countries") + PlayerPrefs.GetInt ("Cities") + PlayerPrefs.GetInt ("Science") + PlayerPrefs.GetInt ("Technics") + PlayerPrefs.GetInt ("Other");
+                        int solvedLevels = PlayerPrefs.GetInt ("Nature") + PlayerPrefs.GetInt ("Emotions") + PlayerPrefs.GetInt ("Countries") + PlayerPrefs.GetInt ("Cities") + PlayerPrefs.GetInt ("Science") + PlayerPrefs.GetInt ("Technics") + PlayerPrefs.GetInt ("Other");
                 
-                if (score1 % 10 == 0 && PlayerPrefs.GetInt ("Rate") == 1) {
+                if (solvedLevels % 10 == 0 && PlayerPrefs.GetInt ("Rate") == 1) {
                        modalRateApp.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().fontSize = (int)Math.Round((double)Global.W /20d,0);
                        modalRateApp.transform.GetChild(0).transform.GetChild(1).GetComponent<Text>().fontSize = (int)Math.Round((double)Global.W /25d,0);
                        modalRateApp.transform.GetChild(0).transform.GetChild(2).GetComponentInChildren<Text>().fontSize = (int)Math.Round((double)Global.W /20d,0);
@@ -179,7 +179,7 @@ public class Game : MonoBehaviour {
     /// Seeds missing photo keys with 0 and re-reveals photos already bought for this level. It goes
     /// 2, 3, 4 in order because TurnPhoto3 and TurnPhoto4 need the earlier photos revealed.
     /// </summary>
-    void chechPhoto()
+    void CheckPhoto()
     {
         for(int i = 2;i<=4;i++)
         {
@@ -218,11 +218,11 @@ public class Game : MonoBehaviour {
     /// </summary>
     void MixLetter(ref string mix)
     {
-        int coutLetter = MAINLETTERS - answer.Length;
+        int countLetter = MAINLETTERS - answer.Length;
         string mixString = answer;
         System.Random rnd = new System.Random();
         int index;
-        for (int i = 1; i <= coutLetter; i++)
+        for (int i = 1; i <= countLetter; i++)
         {
             index = rnd.Next(0, alphabet.Length);
             mixString += alphabet[index];
@@ -392,7 +392,7 @@ public class Game : MonoBehaviour {
 
             }
            // Photos are restored after the slots and tiles exist.
-           chechPhoto();
+           CheckPhoto();
             for (int i = 1; i <= MAINLETTERS; i++)
             {
                 GameObject.Find("Button" + Convert.ToString(i)).GetComponent<Image>().color = Color.blue;
@@ -408,8 +408,8 @@ public class Game : MonoBehaviour {
             {
 
                 DateTime current = DateTime.Now;
-                TimeSpan timeDifferense = current - Global.countdownInter;
-                if (timeDifferense.TotalMinutes >= 5)
+                TimeSpan timeDifference = current - Global.countdownInter;
+                if (timeDifference.TotalMinutes >= 5)
                 {
 
 
@@ -966,9 +966,9 @@ public class Game : MonoBehaviour {
                         {
                             Button bt = GameObject.Find("Button" + Convert.ToString(i)).GetComponent<Button>();
 
-                            // index1 marks a tile free to use: it is either at home, or on a slot
+                            // isFree marks a tile free to use: it is either at home, or on a slot
                             // whose letter is wrong.
-                            bool index1 = false;
+                            bool isFree = false;
                             for (int j = 1; j <= answer.Length; j++)
                             {
 
@@ -986,16 +986,16 @@ public class Game : MonoBehaviour {
 
                                     if (bt.GetComponentInChildren<Text>().text != Convert.ToString(answer[j - 1]))
                                     {
-                                        index1 = true;
+                                        isFree = true;
                                     }
                                     break;
                                 }
                             }
                             if (PlayerPrefs.GetInt("Button" + Convert.ToString(i)) != 1)
                             {
-                                index1 = true;
+                                isFree = true;
                             }
-                            if (bt.GetComponentInChildren<Text>().text == letter && index1)
+                            if (bt.GetComponentInChildren<Text>().text == letter && isFree)
                             {
                                 GameObject pan = GameObject.Find("Panel" + Convert.ToString(index + 1));
                                 // Clears the target slot first, so two tiles never share it.
