@@ -10,8 +10,8 @@
  using System.Text;
 
 public class Game : MonoBehaviour {
-   private float[] cooX = new float[14];
-    private float[] cooY = new float[14];
+   private float[] cooX = new float[MAINLETTERS];
+    private float[] cooY = new float[MAINLETTERS];
     private const int MAINLETTERS = 14;
        const string strAlphabet = "abcdefghijklmnopqrstuvwxyz";
     char[] alphabet = strAlphabet.ToCharArray ();
@@ -56,9 +56,7 @@ public class Game : MonoBehaviour {
         }else {
             score = 10;
         }
-        int scoreLevel = PlayerPrefs.GetInt ("Score") + score;
-
-        PlayerPrefs.SetInt ("Score", scoreLevel);
+        PlayerPrefs.SetInt ("Score", PlayerPrefs.GetInt ("Score") + score);
         // The category key holds how many levels of that category are solved, and the level key
         // set to 1 marks this level as solved. The dialog handlers read that level key to tell
         // whether a purchase finished the level.
@@ -71,8 +69,8 @@ public class Game : MonoBehaviour {
         modalPanel.transform.GetChild(0).transform.GetChild(1).transform.GetChild(1).gameObject.GetComponent<Text>().text = Convert.ToString(score) ;
         // Font sizes scale with screen width. For example, with W = 720, W/7 gives 103 and W/20
         // gives 36.
-        modalPanel.transform.GetChild(0).transform.GetChild(1).transform.GetChild(1).gameObject.GetComponent<Text>().fontSize = (int)Math.Round((double)Global.W / 7d, 0);
-        modalPanel.transform.GetChild (0).transform.GetChild (0).GetComponentInChildren<Text> ().fontSize =  (int)Math.Round((double)Global.W /20d,0);
+        modalPanel.transform.GetChild(0).transform.GetChild(1).transform.GetChild(1).gameObject.GetComponent<Text>().fontSize = (int)Math.Round(Global.W / 7d, 0);
+        modalPanel.transform.GetChild (0).transform.GetChild (0).GetComponentInChildren<Text> ().fontSize =  (int)Math.Round(Global.W /20d,0);
         if (Global.BorI == 0) {
                         Global.bannerView.Hide ();
                 }
@@ -81,10 +79,10 @@ public class Game : MonoBehaviour {
                         int solvedLevels = PlayerPrefs.GetInt ("Nature") + PlayerPrefs.GetInt ("Emotions") + PlayerPrefs.GetInt ("Countries") + PlayerPrefs.GetInt ("Cities") + PlayerPrefs.GetInt ("Science") + PlayerPrefs.GetInt ("Technics") + PlayerPrefs.GetInt ("Other");
                 
                 if (solvedLevels % 10 == 0 && PlayerPrefs.GetInt ("Rate") == 1) {
-                       modalRateApp.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().fontSize = (int)Math.Round((double)Global.W /20d,0);
-                       modalRateApp.transform.GetChild(0).transform.GetChild(1).GetComponent<Text>().fontSize = (int)Math.Round((double)Global.W /25d,0);
-                       modalRateApp.transform.GetChild(0).transform.GetChild(2).GetComponentInChildren<Text>().fontSize = (int)Math.Round((double)Global.W /20d,0);
-                       modalRateApp.transform.GetChild(0).transform.GetChild(3).GetComponentInChildren<Text>().fontSize = (int)Math.Round((double)Global.W /20d,0);     modalRateApp.transform.GetChild(0).transform.GetChild(4).GetComponentInChildren<Text>().fontSize = (int)Math.Round((double)Global.W /20d,0);
+                       modalRateApp.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().fontSize = (int)Math.Round(Global.W /20d,0);
+                       modalRateApp.transform.GetChild(0).transform.GetChild(1).GetComponent<Text>().fontSize = (int)Math.Round(Global.W /25d,0);
+                       modalRateApp.transform.GetChild(0).transform.GetChild(2).GetComponentInChildren<Text>().fontSize = (int)Math.Round(Global.W /20d,0);
+                       modalRateApp.transform.GetChild(0).transform.GetChild(3).GetComponentInChildren<Text>().fontSize = (int)Math.Round(Global.W /20d,0);     modalRateApp.transform.GetChild(0).transform.GetChild(4).GetComponentInChildren<Text>().fontSize = (int)Math.Round(Global.W /20d,0);
                         modalRateApp.SetActive (true);
                 }
         }
@@ -241,8 +239,7 @@ public class Game : MonoBehaviour {
             array[newPos] = letter;
 
         }
-        string newString = new string(array);
-        mix = newString;
+        mix = new string(array);
 
     }
 
@@ -253,15 +250,15 @@ public class Game : MonoBehaviour {
         if (Global.W <= 320)
         {
 
-            GameObject.Find("ScoreText").GetComponent<Text>().fontSize = (int)Math.Round((double)Global.W / 18d, 0);
-            GameObject.Find("ButtonOpenLetter").GetComponentInChildren<Text>().fontSize = (int)Math.Round((double)Global.W / 23d, 0);
-            GameObject.Find("ButtonOpenWord").GetComponentInChildren<Text>().fontSize = (int)Math.Round((double)Global.W / 23d, 0);
+            GameObject.Find("ScoreText").GetComponent<Text>().fontSize = (int)Math.Round(Global.W / 18d, 0);
+            GameObject.Find("ButtonOpenLetter").GetComponentInChildren<Text>().fontSize = (int)Math.Round(Global.W / 23d, 0);
+            GameObject.Find("ButtonOpenWord").GetComponentInChildren<Text>().fontSize = (int)Math.Round(Global.W / 23d, 0);
         }
         else
         {
-            GameObject.Find("ScoreText").GetComponent<Text>().fontSize = (int)Math.Round((double)Global.W / 20d, 0);
-            GameObject.Find("ButtonOpenLetter").GetComponentInChildren<Text>().fontSize = (int)Math.Round((double)Global.W / 23d, 0);
-            GameObject.Find("ButtonOpenWord").GetComponentInChildren<Text>().fontSize = (int)Math.Round((double)Global.W / 23d, 0);
+            GameObject.Find("ScoreText").GetComponent<Text>().fontSize = (int)Math.Round(Global.W / 20d, 0);
+            GameObject.Find("ButtonOpenLetter").GetComponentInChildren<Text>().fontSize = (int)Math.Round(Global.W / 23d, 0);
+            GameObject.Find("ButtonOpenWord").GetComponentInChildren<Text>().fontSize = (int)Math.Round(Global.W / 23d, 0);
         }
         
             string num = Global.NameCategory + Global.NumberLevel;
@@ -295,7 +292,7 @@ public class Game : MonoBehaviour {
             // slots 2 and 3 at ∓0.5 and slots 1 and 4 at ∓1.5.
             if (count % 2 == 0)
             {
-                int size = Convert.ToInt32((count - 2) / 2);
+                int size = (count - 2) / 2;
                 int linPan = count / 2;
                 AddPanel(-0.5f, Convert.ToString(linPan));
                 AddPanel(0.5f, Convert.ToString(linPan + 1));
@@ -312,7 +309,7 @@ public class Game : MonoBehaviour {
             {
                 // Odd count: the middle slot sits at 0. For example, count 5 gives linPan 3 at 0,
                 // slots 2 and 4 at ∓1, and slots 1 and 5 at ∓2.
-                int size = Convert.ToInt32((count - 1) / 2);
+                int size = (count - 1) / 2;
                 int linPan = (count + 1) / 2;
                 AddPanel(0, Convert.ToString(linPan));
                 for (int i = 1; i <= size; i++)
@@ -340,10 +337,10 @@ public class Game : MonoBehaviour {
 
                 if (Global.W <= 320)
                 {
-                    bt.GetComponentInChildren<Text>().fontSize = (int)Math.Round((double)Global.W / 23d, 0);
+                    bt.GetComponentInChildren<Text>().fontSize = (int)Math.Round(Global.W / 23d, 0);
                 }
                 else {
-                    bt.GetComponentInChildren<Text>().fontSize = (int)Math.Round((double)Global.W / 23d, 0);
+                    bt.GetComponentInChildren<Text>().fontSize = (int)Math.Round(Global.W / 23d, 0);
                 }
             }
             // "ButtonN" = 1 means tile N currently sits in a slot. Every tile starts at home when
@@ -665,17 +662,17 @@ public class Game : MonoBehaviour {
         styleBox.normal.background = texBox;
 
         GUIStyle styleButton = new GUIStyle(GUI.skin.button);
-        styleButton.fontSize = (int)Math.Round((double)Global.W /20d,0);
+        styleButton.fontSize = (int)Math.Round(Global.W /20d,0);
         styleButton.normal.textColor = Color.white;
         styleButton.normal.background = texButton;
         styleButton.alignment = TextAnchor.MiddleCenter;
 
         GUIStyle styleLabel = new GUIStyle();
-        styleLabel.fontSize = (int)Math.Round((double)Global.W /13d,0);
+        styleLabel.fontSize = (int)Math.Round(Global.W /13d,0);
         styleLabel.normal.textColor = Color.blue;
 
         GUIStyle styleLabel1 = new GUIStyle();
-        styleLabel1.fontSize = (int)Math.Round((double)Global.W /20d,0);
+        styleLabel1.fontSize = (int)Math.Round(Global.W /20d,0);
         styleLabel1.normal.textColor = Color.blue;
 
         GUI.Box(new Rect(Screen.width / 6, Screen.height / 6, Screen.width / 1.5f, Screen.height / 4), string.Empty, styleBox);
@@ -718,17 +715,17 @@ public class Game : MonoBehaviour {
         styleBox.normal.background = texBox;
 
         GUIStyle styleButton = new GUIStyle(GUI.skin.button);
-        styleButton.fontSize = (int)Math.Round((double)Global.W /20d,0);;
+        styleButton.fontSize = (int)Math.Round(Global.W /20d,0);
         styleButton.normal.textColor = Color.white;
         styleButton.normal.background = texButton;
         styleButton.alignment = TextAnchor.MiddleCenter;
 
         GUIStyle styleLabel = new GUIStyle();
-        styleLabel.fontSize = (int)Math.Round((double)Global.W /13d,0);
+        styleLabel.fontSize = (int)Math.Round(Global.W /13d,0);
         styleLabel.normal.textColor = Color.blue;
 
         GUIStyle styleLabel1 = new GUIStyle();
-        styleLabel1.fontSize = (int)Math.Round((double)Global.W /20d,0);
+        styleLabel1.fontSize = (int)Math.Round(Global.W /20d,0);
         styleLabel1.normal.textColor = Color.blue;
 
 
@@ -912,7 +909,6 @@ public class Game : MonoBehaviour {
     /// </summary>
     public void ResetWord()
     {
-        string strOpenLet = PlayerPrefs.GetString(answer);
         for (int j = 1; j <= MAINLETTERS; j++)
         {
             string nameBt = GameObject.Find("Button" + Convert.ToString(j)).name;
@@ -946,8 +942,6 @@ public class Game : MonoBehaviour {
         if (PlayerPrefs.GetInt("Score") >= 10 && PlayerPrefs.GetString(answer).Contains("0"))
         {
             bool flag = true;
-            // This local count shadows the field. Both equal the answer length.
-            int count = answer.Length;
             System.Random rnd = new System.Random();
             StringBuilder str = new StringBuilder(PlayerPrefs.GetString(answer));
 
@@ -1015,7 +1009,7 @@ public class Game : MonoBehaviour {
                         }
                         // The letter is recorded as bought even if no free tile carrying it was
                         // found.
-                        str[index] = Convert.ToChar("1");
+                        str[index] = '1';
                         PlayerPrefs.SetString(answer, Convert.ToString(str));
                         PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") - 10);
                         PlayerPrefs.Save();
@@ -1115,9 +1109,7 @@ public class Game : MonoBehaviour {
     public void RateApp(){
         Application.OpenURL("https://play.google.com/store/apps/details?id=com.SeldeRix.FourPics_OneWord");
         PlayerPrefs.SetInt("Rate",0);
-        int score = PlayerPrefs.GetInt("Score");
-        int scoreRate = score + 200;
-        PlayerPrefs.SetInt("Score",scoreRate);
+        PlayerPrefs.SetInt("Score",PlayerPrefs.GetInt("Score") + 200);
         modalRateApp.SetActive(false);
     }
     /// <summary>
